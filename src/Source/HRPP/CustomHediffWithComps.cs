@@ -1,0 +1,26 @@
+using RimWorld;
+using UnityEngine;
+using Verse;
+namespace HRPP
+{
+	internal class CustomHediffWithComps : HediffWithComps
+	{
+		public override void Tick()
+		{
+			base.Tick();
+			severityInt -= 2E-05f;
+			if ((double)severityInt > 0.8)
+			{
+				pawn.health.AddHediff(HRPP_HediffDefOf.HRPP_downed);
+			}
+			else if (pawn.health.hediffSet.HasHediff(HRPP_HediffDefOf.HRPP_downed) && (double)severityInt < 0.6)
+			{
+				pawn.health.RemoveHediff(pawn.health.hediffSet.GetFirstHediffOfDef(HRPP_HediffDefOf.HRPP_downed));
+			}
+			else if ((double)severityInt > 1.4)
+			{
+				severityInt = 1f;
+			}
+		}
+	}
+}

@@ -1,0 +1,55 @@
+using RimWorld;
+using UnityEngine;
+using Verse;
+namespace HRPP
+{
+	internal class DameWorker_Pulse : DamageWorker_AddInjury
+	{
+		protected override void ApplySpecialEffectsToPart(Pawn pawn, float totalDamage, DamageInfo dinfo, DamageResult result)
+		{
+			Hediff firstHediffOfDef = pawn.health?.hediffSet?.GetFirstHediffOfDef(HRPP_HediffDefOf.HRPP_PsychicShock);
+			float num = 0.12f;
+			QualityUtility.TryGetQuality(dinfo.Instigator, out var qc);
+			if (qc == QualityCategory.Awful)
+			{
+				num *= 0.5f;
+			}
+			else if (qc == QualityCategory.Poor)
+			{
+				num -= num * 0.25f;
+			}
+			else if (qc == QualityCategory.Good)
+			{
+				num += num * 0.25f;
+			}
+			else if (qc == QualityCategory.Excellent)
+			{
+				num += num * 0.5f;
+			}
+			else if (qc == QualityCategory.Masterwork)
+			{
+				num += num * 0.75f;
+			}
+			else if (qc == QualityCategory.Legendary)
+			{
+				num += num;
+			}
+			num *= pawn.GetStatValue(StatDefOf.PsychicSensitivity);
+			if (firstHediffOfDef != null)
+			{
+				firstHediffOfDef.Severity += num;
+			}
+			else
+			{
+				Hediff hediff = HediffMaker.MakeHediff(HRPP_HediffDefOf.HRPP_PsychicShock, pawn);
+				hediff.Severity = num;
+				pawn.health.AddHediff(hediff);
+			}
+			float num2 = Rand.Value;
+			if (num2 <= 0.05)
+			{
+				pawn.mindState.mentalStateHandler.TryStartMentalState(MentalStateDefOf.Berserk, "Hit by psychic pulse");
+			}
+		}
+	}
+}

@@ -1,0 +1,75 @@
+using System.Collections.Generic;
+using RimWorld;
+using UnityEngine;
+using Verse;
+using Verse.Sound;
+namespace HRPP
+{
+	internal class Projectile_ExplosivePsychicPulse : Projectile_Explosive
+	{
+		protected override void Explode()
+		{
+			float explosionRadius = def.projectile.explosionRadius;
+			IEnumerable<IntVec3> enumerable = GenRadial.RadialCellsAround(base.Position, explosionRadius, useCenter: true);
+			foreach (IntVec3 item in enumerable)
+			{
+				if (!item.InBounds(base.Map))
+				{
+					continue;
+				}
+				List<Thing> thingList = item.GetThingList(base.Map);
+				for (int i = 0; i < thingList.Count; i++)
+				{
+					if (!(thingList[i] is Pawn pawn) || pawn.RaceProps.intelligence < Intelligence.Humanlike)
+					{
+						continue;
+					}
+					Hediff firstHediffOfDef = pawn.health?.hediffSet?.GetFirstHediffOfDef(HRPP_HediffDefOf.HRPP_PsychicShock);
+					float num = 0.12f;
+					QualityUtility.TryGetQuality(launcher, out var qc);
+					if (qc == QualityCategory.Awful)
+					{
+						num *= 0.5f;
+					}
+					else if (qc == QualityCategory.Poor)
+					{
+						num -= num * 0.25f;
+					}
+					else if (qc == QualityCategory.Good)
+					{
+						num += num * 0.25f;
+					}
+					else if (qc == QualityCategory.Excellent)
+					{
+						num += num * 0.5f;
+					}
+					else if (qc == QualityCategory.Masterwork)
+					{
+						num += num * 0.75f;
+					}
+					else if (qc == QualityCategory.Legendary)
+					{
+						num += num;
+					}
+					num *= pawn.GetStatValue(StatDefOf.PsychicSensitivity);
+					if (firstHediffOfDef != null)
+					{
+						firstHediffOfDef.Severity += num;
+					}
+					else
+					{
+						Hediff hediff = HediffMaker.MakeHediff(HRPP_HediffDefOf.HRPP_PsychicShock, pawn);
+						hediff.Severity = num;
+						pawn.health.AddHediff(hediff);
+					}
+					float num2 = Rand.Value;
+					if (num2 <= 0.05)
+					{
+						pawn.mindState.mentalStateHandler.TryStartMentalState(MentalStateDefOf.Berserk, "Hit by psychic pulse");
+					}
+				}
+			}
+			base.Explode();
+		}
+	}
+}
