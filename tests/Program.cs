@@ -50,7 +50,7 @@ public class Program
 	public void ShockDownsPawnUntilItWearsOff()
 	{
 		Pawn pawn = Scenario()[1];
-		foreach ((float severity, bool downed, double after) in new[] { (1f, true, 0.99998), (0.61f, true, 0.60998), (0.59f, false, 0.58998), (1E-05f, false, 0) })
+		foreach ((float severity, bool downed, double after) in new[] { (2f, false, 1), (1f, true, 0.99998), (0.61f, true, 0.60998), (0.59f, false, 0.58998), (1E-05f, false, 0) })
 		{
 			pawn.health.hediffSet.hediffs[0].Severity = severity;
 			pawn.health.HealthTick();

@@ -9,7 +9,7 @@ namespace HRPP
 		{
 			base.Tick();
 			severityInt -= 2E-05f;
-			if ((double)severityInt > 0.8)
+			if ((double)severityInt > 0.8 && (double)severityInt <= 1.4)
 			{
 				pawn.health.AddHediff(HRPP_HediffDefOf.HRPP_downed);
 			}
