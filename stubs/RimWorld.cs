@@ -193,18 +193,6 @@ namespace Verse
 		protected virtual void Impact(Thing hitThing) { }
 	}
 }
-namespace Verse.Sound
-{
-	public static class SoundStarter
-	{
-	}
-}
-namespace UnityEngine
-{
-	public static class Mathf
-	{
-	}
-}
 namespace RimWorld
 {
 	public class DefOf : Attribute

@@ -1,5 +1,4 @@
 using RimWorld;
-using UnityEngine;
 using Verse;
 namespace HRPP
 {

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using RimWorld;
-using UnityEngine;
 using Verse;
-using Verse.Sound;
 namespace HRPP
 {
 	internal class Projectile_ExplosivePsychicPulse : Projectile_Explosive
