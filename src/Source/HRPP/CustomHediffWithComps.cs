@@ -7,15 +7,15 @@ namespace HRPP
 		{
 			base.Tick();
 			severityInt -= 2E-05f;
-			if ((double)severityInt > 0.8 && (double)severityInt <= 1.4)
+			if (severityInt > 0.8 && severityInt <= 1.4)
 			{
 				pawn.health.AddHediff(HRPP_HediffDefOf.HRPP_downed);
 			}
-			else if (pawn.health.hediffSet.HasHediff(HRPP_HediffDefOf.HRPP_downed) && (double)severityInt < 0.6)
+			else if (pawn.health.hediffSet.HasHediff(HRPP_HediffDefOf.HRPP_downed) && severityInt < 0.6)
 			{
 				pawn.health.RemoveHediff(pawn.health.hediffSet.GetFirstHediffOfDef(HRPP_HediffDefOf.HRPP_downed));
 			}
-			else if ((double)severityInt > 1.4)
+			else if (severityInt > 1.4)
 			{
 				severityInt = 1f;
 			}

@@ -44,8 +44,7 @@ namespace HRPP
 				hediff.Severity = num;
 				pawn.health.AddHediff(hediff);
 			}
-			float num2 = Rand.Value;
-			if (num2 <= 0.05)
+			if (Rand.Value <= 0.05)
 			{
 				pawn.mindState.mentalStateHandler.TryStartMentalState(MentalStateDefOf.Berserk, "Hit by psychic pulse");
 			}

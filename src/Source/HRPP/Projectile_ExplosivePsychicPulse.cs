@@ -8,8 +8,7 @@ namespace HRPP
 		protected override void Explode()
 		{
 			float explosionRadius = def.projectile.explosionRadius;
-			IEnumerable<IntVec3> enumerable = GenRadial.RadialCellsAround(base.Position, explosionRadius, useCenter: true);
-			foreach (IntVec3 item in enumerable)
+			foreach (IntVec3 item in GenRadial.RadialCellsAround(base.Position, explosionRadius, useCenter: true))
 			{
 				if (!item.InBounds(base.Map))
 				{
@@ -60,8 +59,7 @@ namespace HRPP
 						hediff.Severity = num;
 						pawn.health.AddHediff(hediff);
 					}
-					float num2 = Rand.Value;
-					if (num2 <= 0.05)
+					if (Rand.Value <= 0.05)
 					{
 						pawn.mindState.mentalStateHandler.TryStartMentalState(MentalStateDefOf.Berserk, "Hit by psychic pulse");
 					}
