@@ -7,41 +7,41 @@ namespace HRPP
 		protected override void ApplySpecialEffectsToPart(Pawn pawn, float totalDamage, DamageInfo dinfo, DamageResult result)
 		{
 			Hediff firstHediffOfDef = pawn.health?.hediffSet?.GetFirstHediffOfDef(HRPP_HediffDefOf.HRPP_PsychicShock);
-			float num = 0.12f;
+			float severity = 0.12f;
 			QualityUtility.TryGetQuality(dinfo.Instigator, out var qc);
 			if (qc == QualityCategory.Awful)
 			{
-				num *= 0.5f;
+				severity *= 0.5f;
 			}
 			else if (qc == QualityCategory.Poor)
 			{
-				num -= num * 0.25f;
+				severity -= severity * 0.25f;
 			}
 			else if (qc == QualityCategory.Good)
 			{
-				num += num * 0.25f;
+				severity += severity * 0.25f;
 			}
 			else if (qc == QualityCategory.Excellent)
 			{
-				num += num * 0.5f;
+				severity += severity * 0.5f;
 			}
 			else if (qc == QualityCategory.Masterwork)
 			{
-				num += num * 0.75f;
+				severity += severity * 0.75f;
 			}
 			else if (qc == QualityCategory.Legendary)
 			{
-				num += num;
+				severity += severity;
 			}
-			num *= pawn.GetStatValue(StatDefOf.PsychicSensitivity);
+			severity *= pawn.GetStatValue(StatDefOf.PsychicSensitivity);
 			if (firstHediffOfDef != null)
 			{
-				firstHediffOfDef.Severity += num;
+				firstHediffOfDef.Severity += severity;
 			}
 			else
 			{
 				Hediff hediff = HediffMaker.MakeHediff(HRPP_HediffDefOf.HRPP_PsychicShock, pawn);
-				hediff.Severity = num;
+				hediff.Severity = severity;
 				pawn.health.AddHediff(hediff);
 			}
 			if (Rand.Value <= 0.05)

@@ -8,13 +8,13 @@ namespace HRPP
 		protected override void Explode()
 		{
 			float explosionRadius = def.projectile.explosionRadius;
-			foreach (IntVec3 item in GenRadial.RadialCellsAround(base.Position, explosionRadius, useCenter: true))
+			foreach (IntVec3 cell in GenRadial.RadialCellsAround(base.Position, explosionRadius, useCenter: true))
 			{
-				if (!item.InBounds(base.Map))
+				if (!cell.InBounds(base.Map))
 				{
 					continue;
 				}
-				List<Thing> thingList = item.GetThingList(base.Map);
+				List<Thing> thingList = cell.GetThingList(base.Map);
 				for (int i = 0; i < thingList.Count; i++)
 				{
 					if (!(thingList[i] is Pawn pawn) || pawn.RaceProps.intelligence < Intelligence.Humanlike)
@@ -22,41 +22,41 @@ namespace HRPP
 						continue;
 					}
 					Hediff firstHediffOfDef = pawn.health?.hediffSet?.GetFirstHediffOfDef(HRPP_HediffDefOf.HRPP_PsychicShock);
-					float num = 0.12f;
+					float severity = 0.12f;
 					QualityUtility.TryGetQuality(launcher, out var qc);
 					if (qc == QualityCategory.Awful)
 					{
-						num *= 0.5f;
+						severity *= 0.5f;
 					}
 					else if (qc == QualityCategory.Poor)
 					{
-						num -= num * 0.25f;
+						severity -= severity * 0.25f;
 					}
 					else if (qc == QualityCategory.Good)
 					{
-						num += num * 0.25f;
+						severity += severity * 0.25f;
 					}
 					else if (qc == QualityCategory.Excellent)
 					{
-						num += num * 0.5f;
+						severity += severity * 0.5f;
 					}
 					else if (qc == QualityCategory.Masterwork)
 					{
-						num += num * 0.75f;
+						severity += severity * 0.75f;
 					}
 					else if (qc == QualityCategory.Legendary)
 					{
-						num += num;
+						severity += severity;
 					}
-					num *= pawn.GetStatValue(StatDefOf.PsychicSensitivity);
+					severity *= pawn.GetStatValue(StatDefOf.PsychicSensitivity);
 					if (firstHediffOfDef != null)
 					{
-						firstHediffOfDef.Severity += num;
+						firstHediffOfDef.Severity += severity;
 					}
 					else
 					{
 						Hediff hediff = HediffMaker.MakeHediff(HRPP_HediffDefOf.HRPP_PsychicShock, pawn);
-						hediff.Severity = num;
+						hediff.Severity = severity;
 						pawn.health.AddHediff(hediff);
 					}
 					if (Rand.Value <= 0.05)

@@ -12,41 +12,41 @@ namespace HRPP
 			if (Def != null && hitThing != null && hitThing is Pawn pawn)
 			{
 				Hediff firstHediffOfDef = pawn.health?.hediffSet?.GetFirstHediffOfDef(Def.HediffToAdd);
-				float num = Def.baseline;
+				float severity = Def.baseline;
 				QualityUtility.TryGetQuality(launcher, out var qc);
 				if (qc == QualityCategory.Awful)
 				{
-					num *= 0.5f;
+					severity *= 0.5f;
 				}
 				else if (qc == QualityCategory.Poor)
 				{
-					num -= num * 0.25f;
+					severity -= severity * 0.25f;
 				}
 				else if (qc == QualityCategory.Good)
 				{
-					num += num * 0.25f;
+					severity += severity * 0.25f;
 				}
 				else if (qc == QualityCategory.Excellent)
 				{
-					num += num * 0.5f;
+					severity += severity * 0.5f;
 				}
 				else if (qc == QualityCategory.Masterwork)
 				{
-					num += num * 0.75f;
+					severity += severity * 0.75f;
 				}
 				else if (qc == QualityCategory.Legendary)
 				{
-					num += num;
+					severity += severity;
 				}
-				num *= pawn.GetStatValue(StatDefOf.PsychicSensitivity);
+				severity *= pawn.GetStatValue(StatDefOf.PsychicSensitivity);
 				if (firstHediffOfDef != null)
 				{
-					firstHediffOfDef.Severity += num;
+					firstHediffOfDef.Severity += severity;
 				}
 				else
 				{
 					Hediff hediff = HediffMaker.MakeHediff(Def.HediffToAdd, pawn);
-					hediff.Severity = num;
+					hediff.Severity = severity;
 					pawn.health.AddHediff(hediff);
 				}
 				if (Rand.Value <= 0.05)
