@@ -49,7 +49,7 @@ namespace HRPP
 					hediff.Severity = severity;
 					pawn.health.AddHediff(hediff);
 				}
-				if (Rand.Value <= 0.05)
+				if (Rand.Value <= Def.insanityChance)
 				{
 					pawn.mindState.mentalStateHandler.TryStartMentalState(MentalStateDefOf.Berserk, "Hit by psychic pulse");
 				}
